@@ -87,13 +87,15 @@ public class MsgPanel : PanelBase
         Transform type3 = o.transform.Find("type3");
         Transform type4 = o.transform.Find("type4");
 
-        Text str = type4.Find("str").GetComponent<Text>();
+        Transform type = msgInfo.msgType == MsgInfo.MsgType.time ? type3 : type4;
+
+        Text str = type.Find("str").GetComponent<Text>();
 
         str.text = msgInfo.str;
 
         type1.gameObject.SetActive(false);
         type2.gameObject.SetActive(false);
-        type3.gameObject.SetActive(false);
+        (type == type3 ? type4 : type3).gameObject.SetActive(false);
 
         RectTransform rt = o.GetComponent<RectTransform>();
 
@@ -174,6 +176,7 @@ public class MsgPanel : PanelBase
         }
         else if (msgInfo.msgType == MsgInfo.MsgType.time)
         {
+            ReflashTipItem(o, msgInfo);
         }
         else if (msgInfo.msgType == MsgInfo.MsgType.tip)
         {

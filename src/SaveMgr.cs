@@ -22,7 +22,7 @@ public class SaveMgr : MonoBehaviour
 	void Update ()
     {
         //作自动保存
-        if(Time.time - lastSaveTime > 30)
+        if(Game.eventMgr.GetTimeStamp() - lastSaveTime > 30)
         {
             SaveGame();
         }

@@ -3,7 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The scene that the start builds, from a story made in a test, with what the stand-in printed.
+// The scene that the start builds, from a story made in a test, after its first frame, with what the
+// stand-in printed.
 public class Scene
 {
 	public const string SaveFile = "/mnt/sdcard/TorroDex/TextGameSave1.dat";
@@ -18,6 +19,7 @@ public class Scene
 		}
 		Console.SetOut(output);
 		Program.Build(story);
+		Player.Step();
 	}
 
 	public void Step(int frames = 1)
