@@ -1,6 +1,6 @@
 /*
  * Runs the add-contact command: it builds a FriendInfo from the role and face args, appends it to
- * Game.info.list, and shows a tip naming the new contact.
+ * Game.info.list, refreshes the contact list, and shows a tip naming the new contact.
  */
 using UnityEngine;
 using System.Collections;
@@ -31,6 +31,8 @@ public class AddFriendEvent : MonoBehaviour
 		info.faceID=face;
 
 		Game.info.list.Add(info);
+
+		Game.panelMgr.listPanel.Reflash();
 
 
 		string tips =  "【"+ role+"】添加你为好友！" ;

@@ -149,13 +149,15 @@ public static class Program
 		return o.AddComponent<T>();
 	}
 
-	// A NewMsgAnimatoon whose frames all read the same text.
+	// A NewMsgAnimatoon whose frames all read the same text; its animation shows one at a time.
 	static NewMsgAnimatoon Badge(Component parent, string name, string text)
 	{
 		NewMsgAnimatoon badge = Add<NewMsgAnimatoon>(parent, name);
 		for (int i = 0; i < 3; i++)
 		{
-			Add<Text>(badge, "frame").text = text;
+			Text frame = Add<Text>(badge, "frame");
+			frame.text = text;
+			frame.gameObject.SetActive(false);
 		}
 		return badge;
 	}

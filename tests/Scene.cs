@@ -47,6 +47,12 @@ public class Scene
 		Assert.True(condition(), "never came: " + Screen);
 	}
 
+	public void PressOkOnTheTip()
+	{
+		Until(() => Game.panelMgr.tipPanel.isShowingTip);
+		Press("okBtn");
+	}
+
 	// The screen that the stand-in printed last.
 	public string Screen => output.ToString().Substring(output.ToString().LastIndexOf("-- screen at"));
 }
