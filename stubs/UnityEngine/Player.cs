@@ -16,7 +16,7 @@ namespace UnityEngine
 {
 	public static class Player
 	{
-		public const float frameTime = 0.02f;
+		internal const float frameTime = 0.02f;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
