@@ -1,6 +1,7 @@
 /*
  * Runs the add-contact command: it builds a FriendInfo from the role and face args, appends it to
- * Game.info.list, refreshes the contact list, and shows a tip naming the new contact.
+ * Game.info.list and, outside loading, refreshes the contact list and shows a tip naming the new
+ * contact.
  */
 using UnityEngine;
 using System.Collections;
@@ -31,6 +32,11 @@ public class AddFriendEvent : MonoBehaviour
 		info.faceID=face;
 
 		Game.info.list.Add(info);
+
+		// While loading, contacts are rebuilt with no UI refresh.
+		if (isLoad == true) {
+			return;
+		}
 
 		Game.panelMgr.listPanel.Reflash();
 

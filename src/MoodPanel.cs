@@ -67,7 +67,10 @@ public class MoodPanel : PanelBase
 
         FriendInfo temp = Game.info.GetFriendInfo(moodInfo.name);
 
-        avatar.sprite = Game.resMgr.faceImages[temp.faceID];
+        if (temp != null)
+        {
+            avatar.sprite = Game.resMgr.faceImages[temp.faceID];
+        }
         str.text = moodInfo.str;
         name.text = moodInfo.name;
         time.text = moodInfo.time;

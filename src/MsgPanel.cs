@@ -156,10 +156,10 @@ public class MsgPanel : PanelBase
 
         RectTransform rt = o.GetComponent<RectTransform>();
 
-        rt.sizeDelta = new Vector3(0, 100);
+        rt.sizeDelta = new Vector3(0, h + 4);
 
 
-        int height2 = 120;
+        int height2 = h + 24;
         y -= height2;
 
         needUpdateValue = 0;
@@ -297,12 +297,12 @@ public class MsgPanel : PanelBase
 
     public new void Close()
     {
-        base.Close();
-
-        if (!this.gameObject.activeInHierarchy)
+        if (!obj.activeInHierarchy)
         {
             return;
         }
+
+        base.Close();
 
         FriendInfo temp = Game.info.GetFriendInfo(nameText.text);
         if (temp != null)

@@ -11,7 +11,7 @@ public class Notification {
 	{
 		string strContent = name+":"+lable;
 
-		AndroidJavaObject android = new AndroidJavaObject ("com.zeljkosassets.notifications.Notifier");
+		using AndroidJavaObject android = new AndroidJavaObject ("com.zeljkosassets.notifications.Notifier");
 		
 		android.CallStatic ("sendNotification",name, strContent, lable, time);
 	}

@@ -14,6 +14,10 @@ public class Pointer
 	
 	public long time;
 
+	// The wait that EventStart drew for a dialogue; it is not saved.
+	[NonSerialized]
+	public float diaWait;
+
 
 	public int id=-1;
 	public int index=-1;
@@ -63,10 +67,11 @@ public class Pointer
 
 		float t=EventUnit.GetTabFloat(tab,"waitTime",0.1f);
 
-		// Dialogue waits are drawn from 1.5 to 4 seconds, but the stamps are whole seconds: a draw
-		// of 2.7 needs a difference of 3, and the default 0.1 just means the next second tick.
+		// Dialogue waits are drawn once, in EventStart, from 1.5 to 4 seconds, but the stamps are
+		// whole seconds: a draw of 2.7 needs a difference of 3, and the default 0.1 just means the
+		// next second tick.
 		if (eu.cmd == "对话") {
-			t=UnityEngine.Random.Range(1.5f,4f);
+			t=diaWait;
 		}
 
 		if (Game.eventMgr.debugSkipWait == true) {
@@ -230,5 +235,6 @@ public class Pointer
         // The stamp comes after the handler, so after a jump the pointer sits on the target mark
         // for the default wait before stepping past it.
         time = Game.eventMgr.GetTimeStamp();
+        diaWait = UnityEngine.Random.Range(1.5f, 4f);
     }
 }

@@ -98,6 +98,7 @@ public class SaveMgr : MonoBehaviour
 		catch (Exception e)
 		{
 			Debug.Log("SaveMgr.Save 序列化失败 " + e.Message);
+			return;
 		}
 		byte[] bytes = ((MemoryStream)stream).ToArray();
 		stream.Close();
@@ -106,7 +107,7 @@ public class SaveMgr : MonoBehaviour
             
 			File.WriteAllBytes(GetFileName(), bytes);
 		}
-		catch (SerializationException e)
+		catch (Exception e)
 		{
             Debug.Log( "SaveMgr.SaveContent WriteAllBytes " + e.Message + " " + GetFileName());
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 // One test a job of ../shared/jobs.md, through the scene that the start builds.
@@ -46,14 +47,22 @@ public class JobTests
 		scene.Press("closeBtn");
 		Assert.True(Game.panelMgr.listPanel.IsOpen());
 		Assert.False(Game.info.GetFriendInfo("简熙").hasUnRead);
+		Game.info.GetFriendInfo("简熙").hasUnRead = true;
+		scene.Press("moodBtn");
+		Assert.True(Game.info.GetFriendInfo("简熙").hasUnRead);
+		scene.Press("listBtn");
 
 		for (int i = 0; i < 80; i++)
 		{
-			Game.info.GetFriendInfo("简熙").msgList.Add(new MsgInfo { str = "第" + i + "句" });
+			Game.info.GetFriendInfo("简熙").msgList.Add(new MsgInfo { str = "第" + i + "句" + new string('长', 30) });
 		}
 		scene.Press("touchBtn");
 		Assert.Equal(80, Array.FindAll(scene.Screen.Split('\n'), line => line.Contains("/type1/str: ")).Length);
 		Assert.DoesNotContain("在吗？", scene.Screen);
+		Transform first = Game.panelMgr.msgPanel.content.transform.GetChild(1);
+		float firstHeight = first.GetComponent<RectTransform>().sizeDelta.y;
+		Assert.True(firstHeight > 100);
+		Assert.True(first.localPosition.y - Game.panelMgr.msgPanel.content.transform.GetChild(2).localPosition.y > firstHeight);
 	}
 
 	[Fact]
@@ -149,7 +158,7 @@ public class JobTests
 	public void StatusPostsMarkTheMoodsButtonAndListNewestFirstUntilOpened()
 	{
 		Scene scene = new Scene("标记 mark=开始\n添加好友 role=张潇, face=2\n"
-			+ "发朋友圈 role=张潇, str=第一条, time=20:30\n发朋友圈 role=张潇, str=第二条, time=21:00\n结束");
+			+ "发朋友圈 role=张潇, str=第一条, time=20:30\n发朋友圈 role=张潇, str=第二条, time=21:00\n发朋友圈 str=第三条\n结束");
 		scene.PressOkOnTheTip();
 		scene.Until(() => Game.eventMgr.pointers[0].index < 0);
 		scene.Step(20);
@@ -157,8 +166,9 @@ public class JobTests
 
 		scene.Press("moodBtn");
 		string screen = scene.Screen;
+		Assert.True(screen.IndexOf("str: 第三条") < screen.IndexOf("str: 第二条"));
 		Assert.True(screen.IndexOf("str: 第二条") < screen.IndexOf("str: 第一条"));
-		Assert.Equal(2, screen.Split("read/unreadMark: 未读").Length - 1);
+		Assert.Equal(3, screen.Split("read/unreadMark: 未读").Length - 1);
 		Assert.False(Game.info.hasUnreadMood());
 	}
 

@@ -42,7 +42,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		readonly string className;
 
@@ -54,6 +54,11 @@ namespace UnityEngine
 		public void CallStatic(string methodName, params object[] args)
 		{
 			Console.WriteLine("java: " + className + "." + methodName + "(" + string.Join(", ", args.Select(a => a.ToString())) + ")");
+		}
+
+		// No Java reference is held here to release.
+		public void Dispose()
+		{
 		}
 	}
 }
