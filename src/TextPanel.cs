@@ -36,19 +36,19 @@ public class TextPanel : PanelBase
 
         Color color = text.color;
 
-        float startTime = Time.time - this.startTime;
+        float elapsed = Time.time - startTime;
         float delay = 3;
 
-        if (startTime < 0.5f)
+        if (elapsed < 0.5f)
         {
-            image.color = new Color(1, 1, 1, startTime * 2);
+            image.color = new Color(1, 1, 1, elapsed * 2);
         }
-        else if (startTime < 0.5f + strs.Length * delay)
+        else if (elapsed < 0.5f + strs.Length * delay)
         {
-            int index = (int)((startTime - 0.5f) / delay);
+            int index = (int)((elapsed - 0.5f) / delay);
             text.text = strs[index];
 
-            float t = startTime - 0.5f - index * delay;
+            float t = elapsed - 0.5f - index * delay;
 
             if (t < 0.3f)
             {
@@ -60,13 +60,13 @@ public class TextPanel : PanelBase
             }
             else
             {
-                text.color = new Color(color.r, color.g, color.b, (3f - t) * 3);
+                text.color = new Color(color.r, color.g, color.b, (delay - t) * 3);
             }
         }
-        else if (startTime < 0.5f + strs.Length * delay + 1f)
+        else if (elapsed < 0.5f + strs.Length * delay + 1f)
         {
             text.text = "";
-            float t1 = startTime - (0.5f + strs.Length * delay);
+            float t1 = elapsed - (0.5f + strs.Length * delay);
             image.color = new Color(1, 1, 1, 1f - t1);
         }
         else
