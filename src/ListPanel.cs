@@ -109,7 +109,7 @@ public class ListPanel : PanelBase
         RectTransform rectTransform = temp.GetComponent<RectTransform>();
         temp.transform.localScale = new Vector3(1, 1, 1);
 
-        rectTransform.sizeDelta = new Vector3(0, 151);
+        rectTransform.sizeDelta = new Vector2(0, 151);
 
         temp.SetActive(true);
 

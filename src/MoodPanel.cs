@@ -87,7 +87,7 @@ public class MoodPanel : PanelBase
 
         int height = 140 + 140;
         RectTransform rt = o.GetComponent<RectTransform>();
-        rt.sizeDelta = new Vector3(0, height);
+        rt.sizeDelta = new Vector2(0, height);
 
         int height2 = height + 20;
         y -= height2;
@@ -106,7 +106,7 @@ public class MoodPanel : PanelBase
 
         RectTransform rt = content.GetComponent<RectTransform>();
         Vector2 temp = rt.sizeDelta;
-        rt.sizeDelta = new Vector3(temp.x, -y);
+        rt.sizeDelta = new Vector2(temp.x, -y);
     }
 
     private void AddItem(MoodInfo moodInfo, float y)

@@ -99,7 +99,7 @@ public class MsgPanel : PanelBase
 
         RectTransform rt = o.GetComponent<RectTransform>();
 
-        rt.sizeDelta = new Vector3(0, 80);
+        rt.sizeDelta = new Vector2(0, 80);
 
 
         int height2 = 120;
@@ -156,7 +156,7 @@ public class MsgPanel : PanelBase
 
         RectTransform rt = o.GetComponent<RectTransform>();
 
-        rt.sizeDelta = new Vector3(0, h + 4);
+        rt.sizeDelta = new Vector2(0, h + 4);
 
 
         int height2 = h + 24;
@@ -170,7 +170,7 @@ public class MsgPanel : PanelBase
 
     public void ReflashItem(GameObject o, MsgInfo msgInfo)
     {
-        if (msgInfo.msgType == MsgInfo.MsgType.friend | msgInfo.msgType == MsgInfo.MsgType.self)
+        if (msgInfo.msgType == MsgInfo.MsgType.friend || msgInfo.msgType == MsgInfo.MsgType.self)
         {
             ReflashFriendAndSelfItem(o, msgInfo);
         }
@@ -215,7 +215,7 @@ public class MsgPanel : PanelBase
     {
         RectTransform rt = content.GetComponent<RectTransform>();
         Vector2 temp = rt.sizeDelta;
-        rt.sizeDelta = new Vector3(temp.x, -y);
+        rt.sizeDelta = new Vector2(temp.x, -y);
 
         scrollbar.value = 0;
     }

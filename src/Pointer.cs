@@ -150,7 +150,7 @@ public class Pointer
         EventUnit eu = Game.eventMgr.list[index];
         if (eu == null)
         {
-            UnityEngine.Debug.Log("Pointer.Update eu == null " + index);
+            Debug.Log("Pointer.Update eu == null " + index);
             return;
         }
         // An unknown command name runs no handler but still restarts the timer.

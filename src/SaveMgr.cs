@@ -90,7 +90,7 @@ public class SaveMgr : MonoBehaviour
 	{
         //文件的生成和序列化背后的代码
 		IFormatter formatter = new BinaryFormatter();
-		Stream stream = new MemoryStream();
+		MemoryStream stream = new MemoryStream();
 		try
 		{
 			formatter.Serialize(stream, content);
@@ -100,7 +100,7 @@ public class SaveMgr : MonoBehaviour
 			Debug.Log("SaveMgr.Save 序列化失败 " + e.Message);
 			return;
 		}
-		byte[] bytes = ((MemoryStream)stream).ToArray();
+		byte[] bytes = stream.ToArray();
 		stream.Close();
 		try
 		{

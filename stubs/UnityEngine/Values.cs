@@ -29,8 +29,6 @@ namespace UnityEngine
 			this.y = y;
 			this.z = z;
 		}
-
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 	}
 
 	public struct Color
