@@ -113,7 +113,7 @@ public class EventMgr : MonoBehaviour
 		// debugSkipWait shrinks the throttle so that pointers step about once per frame.
 		float waitTime=0.5f;
 		
-		if (Game.eventMgr.debugSkipWait == true) {
+		if (debugSkipWait == true) {
 			waitTime = 0.0001f;
 		}
 		

@@ -17,12 +17,7 @@ public class GotoEvent
 
 		Pointer p2=Game.eventMgr.pointers [id];
 
-		int index = -1;
-
-		index=MarkEvent.GetMarkIndex (to);
-
-
-		p2.index = index;
+		p2.index = MarkEvent.GetMarkIndex (to);
 
 	}
 }

@@ -89,8 +89,7 @@ public class MoodPanel : PanelBase
         RectTransform rt = o.GetComponent<RectTransform>();
         rt.sizeDelta = new Vector2(0, height);
 
-        int height2 = height + 20;
-        y -= height2;
+        y -= height + 20;
     }
 
     float y = -10;

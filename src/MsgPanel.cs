@@ -102,8 +102,7 @@ public class MsgPanel : PanelBase
         rt.sizeDelta = new Vector2(0, 80);
 
 
-        int height2 = 120;
-        y -= height2;
+        y -= 120;
 
         needUpdateValue = 0;
         writing.Hide();
@@ -159,8 +158,7 @@ public class MsgPanel : PanelBase
         rt.sizeDelta = new Vector2(0, h + 4);
 
 
-        int height2 = h + 24;
-        y -= height2;
+        y -= h + 24;
 
         needUpdateValue = 0;
 
